@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.CodeDom;
 using System.CodeDom.Compiler;
 using System.Reflection;
@@ -325,8 +326,8 @@ namespace AppConfigCodeGenerator
 			XElement xdocument = configXmlDocument.Root;
             if (xdocument != null)
             {
-                IEnumerable<XElement> appSettings = GetConfigSectionElements(xdocument, "appSettings");
-                IEnumerable<XElement> connectionStrings = GetConfigSectionElements(xdocument, "connectionStrings");
+                IEnumerable<XElement> appSettings = GetConfigSectionElements(xdocument, "appSettings").Where(element => element.Name == "add");
+                IEnumerable<XElement> connectionStrings = GetConfigSectionElements(xdocument, "connectionStrings").Where(element => element.Name == "add");
                 CodeDomProvider provider = GetProvider(language);
                 CodeCompileUnit compileunit = BuildConfigurationGraph(projectNamespace, Path.GetFileNameWithoutExtension(applicationName), appSettings, connectionStrings);
                 return GenerateCode(provider, compileunit, Path.GetFileNameWithoutExtension(applicationName));   

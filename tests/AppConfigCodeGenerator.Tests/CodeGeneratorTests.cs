@@ -79,6 +79,19 @@ namespace AppConfigCodeGenerator.Tests
 		}
 
 		[Fact]
+		public void OnlyAddEntriesBecomeProperties()
+		{
+			string code = Generate(
+				"<appSettings><clear /><remove key=\"legacy\" /><add key=\"port\" value=\"1\" /></appSettings>" +
+				"<connectionStrings><clear /><remove name=\"old\" /><add name=\"main\" connectionString=\"Server=x\" /></connectionStrings>",
+				CodeGenerator.AvailableLanguage.CSharp);
+			Assert.Contains("public static string Port", code);
+			Assert.Contains("public static System.Configuration.ConnectionStringSettings Main", code);
+			Assert.DoesNotContain("Legacy", code);
+			Assert.DoesNotContain("Old", code);
+		}
+
+		[Fact]
 		public void EmptyConfigGivesBareClassInApplicationNamespace()
 		{
 			string code = Generate(string.Empty, CodeGenerator.AvailableLanguage.CSharp, string.Empty);
