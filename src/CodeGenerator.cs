@@ -446,7 +446,7 @@ namespace AppConfigCodeGenerator
 			property.Name = appSettingKey[0].ToString().ToUpper();
 			for (int i = 1; i < appSettingKey.Length; i++)
 			{
-				property.Name += appSettingKey[i];
+				property.Name += char.IsLetterOrDigit(appSettingKey[i]) ? appSettingKey[i] : '_';
 			}
 			XAttribute xmlType = xmlAppSetting.Attribute("type");
 			bool isArray = false;
@@ -811,7 +811,7 @@ namespace AppConfigCodeGenerator
 			property.Name = propertyName[0].ToString().ToUpper();
 			for (int i = 1; i < propertyName.Length; i++)
 			{
-				property.Name += propertyName[i];
+				property.Name += char.IsLetterOrDigit(propertyName[i]) ? propertyName[i] : '_';
 			}
 			property.Type = TYPE_CONNECTIONSTRINGSETTINGS;
 			property.Attributes = MemberAttributes.Static | MemberAttributes.Public;

@@ -92,6 +92,21 @@ namespace AppConfigCodeGenerator.Tests
 		}
 
 		[Fact]
+		public void KeysThatAreNotIdentifiersGiveValidPropertyNames()
+		{
+			string code = Generate(
+				"<appSettings><add key=\"webpages:Version\" value=\"3\" /><add key=\"client.retry-count\" value=\"3\" type=\"int\" /><add key=\"display name\" value=\"x\" /></appSettings>" +
+				"<connectionStrings><add name=\"Main.Db\" connectionString=\"Server=x\" /></connectionStrings>",
+				CodeGenerator.AvailableLanguage.CSharp);
+			Assert.Contains("public static string Webpages_Version", code);
+			Assert.Contains("public static int Client_retry_count", code);
+			Assert.Contains("AppSettings[\"client.retry-count\"]", code);
+			Assert.Contains("public static string Display_name", code);
+			Assert.Contains("public static System.Configuration.ConnectionStringSettings Main_Db", code);
+			Assert.Contains("ConnectionStrings[\"Main.Db\"]", code);
+		}
+
+		[Fact]
 		public void EmptyConfigGivesBareClassInApplicationNamespace()
 		{
 			string code = Generate(string.Empty, CodeGenerator.AvailableLanguage.CSharp, string.Empty);
