@@ -404,7 +404,7 @@ namespace AppConfigCodeGenerator
 			}
 			if (includeSaveIEnumerable)
 			{
-				configurationClass.Members.Add(CreateSaveIEnumarableMethod(configurationClass.Name));
+				configurationClass.Members.Add(CreateSaveIEnumerableMethod(configurationClass.Name));
 			}
 			if (includeSaveAppSetting)
 			{
@@ -911,7 +911,7 @@ namespace AppConfigCodeGenerator
 		/// <![CDATA[ private static void Save<T>(string propertyName, IEnumerable<T> propertyValue, char separator) { string stringValue = string.Empty; for (IEnumerator it = propertyValue.GetEnumerator(); it.MoveNext(); ) { stringValue = stringValue + (it.Current.ToString() + separator); } if (stringValue.Length > 0) { stringValue = stringValue.Remove(stringValue.Length - 1, 1); } SaveAppSetting(propertyName, stringValue); } ]]>
 		/// </summary>
 		/// <returns>A method allow user to modify Configuration and AppSettings</returns>
-		private static CodeMemberMethod CreateSaveIEnumarableMethod(string ownerClassName)
+		private static CodeMemberMethod CreateSaveIEnumerableMethod(string ownerClassName)
 		{
 			includeSaveAppSetting = true;
 			CodeMemberMethod method = new CodeMemberMethod();
