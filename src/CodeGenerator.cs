@@ -323,11 +323,11 @@ namespace AppConfigCodeGenerator
 			string inputFilePath)
 		{
 			XDocument configXmlDocument = XDocument.Load(inputFilePath);
-			XElement xdocument = configXmlDocument.Root;
-            if (xdocument != null)
+			XElement root = configXmlDocument.Root;
+            if (root != null)
             {
-                IEnumerable<XElement> appSettings = GetConfigSectionElements(xdocument, "appSettings").Where(element => element.Name == "add");
-                IEnumerable<XElement> connectionStrings = GetConfigSectionElements(xdocument, "connectionStrings").Where(element => element.Name == "add");
+                IEnumerable<XElement> appSettings = GetConfigSectionElements(root, "appSettings").Where(element => element.Name == "add");
+                IEnumerable<XElement> connectionStrings = GetConfigSectionElements(root, "connectionStrings").Where(element => element.Name == "add");
                 CodeDomProvider provider = GetProvider(language);
                 CodeCompileUnit compileunit = BuildConfigurationGraph(projectNamespace, Path.GetFileNameWithoutExtension(applicationName), appSettings, connectionStrings);
                 return GenerateCode(provider, compileunit, Path.GetFileNameWithoutExtension(applicationName));   
@@ -339,10 +339,10 @@ namespace AppConfigCodeGenerator
 		/// <summary>
 		/// Get the appSetting/connectionStrings from the xml configuration
 		/// </summary>
-		/// <param name="xdocument">The xml tree</param>
-		internal static IEnumerable<XElement> GetConfigSectionElements(XElement xdocument, string sectionName)
+		/// <param name="root">The root element of the xml tree</param>
+		internal static IEnumerable<XElement> GetConfigSectionElements(XElement root, string sectionName)
 		{
-			XElement section = xdocument.Element(sectionName);
+			XElement section = root.Element(sectionName);
 			IEnumerable<XElement> sectionsElements = new List<XElement>();
 			if (section != null && section.HasElements)
 			{
@@ -436,7 +436,7 @@ namespace AppConfigCodeGenerator
 		/// The get statement is base on configuration type (if a default value is setted you'll have a surcharge)
 		/// </summary>
 		/// <param name="xmlAppSetting">The xmlElement containing the "add" node</param>
-		/// <param name="ownerClass">The owner class of the property</param>
+		/// <param name="ownerClassName">The name of the owner class of the property</param>
 		/// <returns>The appSetting property</returns>
 		private static CodeMemberProperty CreateAppSettingProperty(XElement xmlAppSetting, string ownerClassName)
 		{
@@ -894,12 +894,12 @@ namespace AppConfigCodeGenerator
 			method.Name = METHOD_GENERATEDCONFIGURATION_SAVE;
 			method.Attributes = MemberAttributes.Static | MemberAttributes.Private | MemberAttributes.Final;
             method.AddDocComment("<summary>", "Save the configuration", "</summary>", "<param name=\"propertyName\">The property name.</param>", "<param name=\"propertyValue\">The property value.</param>");						
-			string parameter1 = "propertyName";
-			string parameter2 = "propertyValue";
-			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_STRING, parameter1));
-			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_OBJECT, parameter2));
-			CodeExpression propertyNameVariable = new CodeVariableReferenceExpression(parameter1);
-			CodeExpression propertyValueVariable = new CodeVariableReferenceExpression(parameter2);
+			string propertyName = "propertyName";
+			string propertyValue = "propertyValue";
+			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_STRING, propertyName));
+			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_OBJECT, propertyValue));
+			CodeExpression propertyNameVariable = new CodeVariableReferenceExpression(propertyName);
+			CodeExpression propertyValueVariable = new CodeVariableReferenceExpression(propertyValue);
 			method.Statements.Add(new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(ownerClassName), 
 					METHOD_GENERATEDCONFIGURATION_SAVE_APPSETTING, 
 					propertyNameVariable,
@@ -920,7 +920,7 @@ namespace AppConfigCodeGenerator
 			method.TypeParameters.Add(new CodeTypeParameter("T"));
             method.AddDocComment("<summary>", "Save the configuration", "</summary>", "<param name=\"propertyName\">The property name.</param>", "<param name=\"propertyValue\">The property value.</param>", "<param name=\"separator\">The separator used.</param>");			
 			string propertyName = "propertyName";
-			string propertyValue = "stringValue";
+			string stringValue = "stringValue";
 			string enumerableValue = "propertyValue";
 			string separator = "separator";
 			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_STRING, propertyName));
@@ -930,9 +930,9 @@ namespace AppConfigCodeGenerator
 			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_CHAR, separator));
 			CodeVariableReferenceExpression propertyNameVariable = new CodeVariableReferenceExpression(propertyName);
 			CodeVariableReferenceExpression enumerableVariable = new CodeVariableReferenceExpression(enumerableValue);
-			CodeVariableReferenceExpression propertyValueVariable = new CodeVariableReferenceExpression(propertyValue);
+			CodeVariableReferenceExpression stringValueVariable = new CodeVariableReferenceExpression(stringValue);
 			CodeVariableReferenceExpression separatorVariable = new CodeVariableReferenceExpression(separator);
-			method.Statements.Add(new CodeVariableDeclarationStatement(TYPE_STRING, propertyValue, FIELD_STRING_EMPTY));
+			method.Statements.Add(new CodeVariableDeclarationStatement(TYPE_STRING, stringValue, FIELD_STRING_EMPTY));
 			CodeVariableReferenceExpression it = new CodeVariableReferenceExpression("it");
 			method.Statements.Add(
 				new CodeIterationStatement(
@@ -944,8 +944,8 @@ namespace AppConfigCodeGenerator
                     // Empty
 					new CodeSnippetStatement(),
                     // Statements
-					new CodeAssignStatement(propertyValueVariable,
-						new CodeBinaryOperatorExpression(propertyValueVariable, 
+					new CodeAssignStatement(stringValueVariable,
+						new CodeBinaryOperatorExpression(stringValueVariable, 
 							CodeBinaryOperatorType.Add, 
 							new CodeBinaryOperatorExpression(
 								new CodeMethodInvokeExpression(
@@ -956,13 +956,13 @@ namespace AppConfigCodeGenerator
 			method.Statements.Add(
 				new CodeConditionStatement(
 					new CodeBinaryOperatorExpression(
-						new CodePropertyReferenceExpression(propertyValueVariable, PROPERTY_ARRAY_LENGTH),
+						new CodePropertyReferenceExpression(stringValueVariable, PROPERTY_ARRAY_LENGTH),
 						CodeBinaryOperatorType.GreaterThan,
 						new CodePrimitiveExpression(0)),
-					new CodeAssignStatement(propertyValueVariable,
-						new CodeMethodInvokeExpression(propertyValueVariable, METHOD_STRING_REMOVE, 
+					new CodeAssignStatement(stringValueVariable,
+						new CodeMethodInvokeExpression(stringValueVariable, METHOD_STRING_REMOVE, 
 							new CodeBinaryOperatorExpression(
-								new CodePropertyReferenceExpression(propertyValueVariable, PROPERTY_ARRAY_LENGTH),
+								new CodePropertyReferenceExpression(stringValueVariable, PROPERTY_ARRAY_LENGTH),
 								CodeBinaryOperatorType.Subtract,
 								new CodePrimitiveExpression(1)),
 							new CodePrimitiveExpression(1)))));
@@ -971,7 +971,7 @@ namespace AppConfigCodeGenerator
 					new CodeTypeReferenceExpression(ownerClassName),
 					METHOD_GENERATEDCONFIGURATION_SAVE_APPSETTING,
 					propertyNameVariable,
-					propertyValueVariable));
+					stringValueVariable));
 			return method;
 		}
 		/// <summary>
