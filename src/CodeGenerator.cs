@@ -841,13 +841,12 @@ namespace AppConfigCodeGenerator
 			string parameter = "stringArray";
 			string returnArray = "typedArray";
 			method.Parameters.Add(new CodeParameterDeclarationExpression(TYPE_STRING_ARRAY, parameter));
-			CodeTypeReference textType = TYPE_T_ARRAY;
 			CodeExpression iVariable = new CodeVariableReferenceExpression("i");
 			method.Statements.Add(
 				new CodeVariableDeclarationStatement(
-					textType,
+					TYPE_T_ARRAY,
 					returnArray, 
-					new CodeArrayCreateExpression(textType,
+					new CodeArrayCreateExpression(TYPE_T_ARRAY,
 						new CodePropertyReferenceExpression(
 							new CodeVariableReferenceExpression(parameter), PROPERTY_ARRAY_LENGTH))));
 			method.Statements.Add(
