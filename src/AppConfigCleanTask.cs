@@ -1,7 +1,7 @@
 using Microsoft.Build.Framework;
 using Microsoft.Build.Utilities;
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using System.Xml.Linq;
 
 namespace AppConfigCodeGenerator
@@ -27,7 +27,7 @@ namespace AppConfigCodeGenerator
                 XDocument configDocument = XDocument.Load(FileName);
                 XElement root = configDocument.Root;
 
-                System.Collections.Generic.IEnumerable<XElement> appConfigElements = CodeGenerator.GetConfigSectionElements(root, "appSettings");
+                IEnumerable<XElement> appConfigElements = CodeGenerator.GetConfigSectionElements(root, "appSettings");
                 foreach (XElement configElement in appConfigElements)
                 {
                     DeleteAttribute(configElement, "default");
